@@ -1,0 +1,54 @@
+using UnityEngine;
+
+public class BarricadeScript : MonoBehaviour {
+
+
+	public BarricadePiece[] pieces;	
+	
+	void Awake()
+	{
+		
+	}
+	
+	/// <summary>
+	/// percentage is remaining health from 0 to 1. Each 0.2 band below 0.8 throws one more piece,
+	/// and at 0 or below the fifth piece (index 4) goes, so the array needs at least 5 pieces.
+	/// </summary>
+	public void breakPiece(float percentage)
+	{
+		if(percentage <= 0)
+		{
+			disablePiece(4);
+		}
+		else if(percentage < 0.2f)
+		{
+			disablePiece(3);
+		}
+		else if(percentage < 0.4f)
+		{
+			disablePiece(2);
+		}
+		else if(percentage < 0.6f)
+		{
+			disablePiece(1);
+		}
+		else if(percentage < 0.8f)
+		{
+			disablePiece(0);
+		}
+	}
+	
+	private void disablePiece(int id)
+	{
+		if(!pieces[id].Animating)
+			pieces[id].throwPiece();
+	}
+	
+	public void resetBarrier()
+	{
+		for(int i = 0; i < pieces.Length; i++)
+		{
+			pieces[i].reset();
+		}
+	}
+}
