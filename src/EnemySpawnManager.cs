@@ -67,7 +67,7 @@ public class EnemySpawnManager : MonoBehaviour {
         ObjectPool.CreatePool<EnemyCommandoScript>(commandoPrefab, 2);
         ObjectPool.CreatePool<EnemyMGJeepScript> (enemyMgJeepPrefab, 2);
         saveSpawnPoints();
-        hud = Constants.getHud();
+        hud = Methods.getHud();
 
     }
 
@@ -449,7 +449,7 @@ public class EnemySpawnManager : MonoBehaviour {
         return planeSpawnPointList[Random.Range(0, planeSpawnPointList.Count)].transform.position;
     }
 
-    int tankSign;
+    int tankSign = 1;
 
     int spc, tpc;
 

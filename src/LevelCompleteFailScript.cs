@@ -72,7 +72,7 @@ public class LevelCompleteFailScript : MonoBehaviour
 			Constants.RecycleAllUnits();
 		}
 
-		if (player.controlScript.currentZoomState == ThirdPersonCamera.ZoomState.In) 
+		if (player.controlScript.currentZoomState == MouseLook.ZoomState.ZoomIn) 
 		{
 			player.controlScript.ZoomAim ();
 		}
@@ -337,6 +337,7 @@ public class LevelCompleteFailScript : MonoBehaviour
 	public void OnNext()
     {
 		resetanimations();
+		PreferenceManager.setLevelNumber(PreferenceManager.getLevelNumber() + 1);
 		Constants.UNITS_IN_SCENE = 0;
         AdManager.ShowAd ();
 		Invoke("loadLevelMap",3);

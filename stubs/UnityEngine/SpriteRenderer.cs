@@ -1,0 +1,7 @@
+// Stand-in for UnityEngine.SpriteRenderer.
+namespace UnityEngine
+{
+    public class SpriteRenderer : Renderer
+    {
+    }
+}
