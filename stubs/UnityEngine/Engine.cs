@@ -376,6 +376,12 @@ namespace UnityEngine
             Input.Press(key, false);
         }
 
+        /// <summary>Every saved preference, by key.</summary>
+        public static SortedDictionary<string, object> SavedPrefs()
+        {
+            return new SortedDictionary<string, object>(PlayerPrefs.values);
+        }
+
         /// <summary>Sends OnApplicationPause(paused) to every script on an active object.</summary>
         public static void ApplicationPause(bool paused)
         {
