@@ -485,6 +485,8 @@ public static class Scenes
         boss.model = boss.healthScript.renderObject;
         boss.fireSound = Sound(boss.gameObject);
         boss.fireDamage = 25f;
+        // Kept until its level-complete call 5 s after death has run.
+        boss.recycleDelay = 6f;
         spawner.enemyBossPrefab = boss;
     }
 

@@ -1,10 +1,12 @@
 // Stand-in for UnityEngine.NavMeshAgent: while enabled and not stopped it walks its transform
-// straight over the ground toward its destination, at speed, until within stoppingDistance, facing
-// the way it walks. Setting a destination starts it again after Stop.
+// straight over the ground toward its destination, at speed, until just within stoppingDistance,
+// facing the way it walks. Setting a destination starts it again after Stop.
 namespace UnityEngine
 {
     public class NavMeshAgent : Behaviour
     {
+        const float ArriveInside = 0.01f;
+
         public float speed = 3.5f;
         public float stoppingDistance;
         Vector3 target;
@@ -49,7 +51,7 @@ namespace UnityEngine
                 return;
             }
             Vector3 direction = toTarget / distance;
-            transform.position += direction * Mathf.Min(speed * deltaTime, distance - stoppingDistance);
+            transform.position += direction * Mathf.Min(speed * deltaTime, distance - stoppingDistance + ArriveInside);
             transform.rotation = Quaternion.LookRotation(direction);
         }
     }
