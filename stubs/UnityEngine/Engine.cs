@@ -46,13 +46,7 @@ namespace UnityEngine
         public static void LoadScene(string sceneName)
         {
             pendingScene = null;
-            foreach (GameObject go in objects.ToArray())
-            {
-                if (go.transform.parent == null)
-                {
-                    Object.Destroy(go);
-                }
-            }
+            DestroyAll();
             loading = true;
             try
             {
@@ -67,6 +61,17 @@ namespace UnityEngine
                 if (go.transform.parent == null && go.activeSelf)
                 {
                     Activate(go);
+                }
+            }
+        }
+
+        static void DestroyAll()
+        {
+            foreach (GameObject go in objects.ToArray())
+            {
+                if (go.transform.parent == null)
+                {
+                    Object.Destroy(go);
                 }
             }
         }
@@ -407,13 +412,7 @@ namespace UnityEngine
         /// <summary>Empties the world: no objects, coroutines or input, time back at zero.</summary>
         public static void Reset()
         {
-            foreach (GameObject go in objects.ToArray())
-            {
-                if (go.transform.parent == null)
-                {
-                    Object.Destroy(go);
-                }
-            }
+            DestroyAll();
             coroutines.Clear();
             pendingScene = null;
             frameCount = 0;
