@@ -631,6 +631,7 @@ public class EnemyScript : MonoBehaviour {
             Methods.playSound(attackSound);
             //set damage to player
             playerScript.setDamage(fireDamage, unitId);
+            playerScript.CalculateEnemyDirection(transform);
 			
             yield return new WaitForSeconds(0.6f);
 			
