@@ -107,11 +107,12 @@ public static class Methods
     }
 
     /// <summary>
-    /// 2 when the enemy is left of where the player faces, else 1 (the new-unit pop-up arrows).
+    /// 2 when the enemy is left of where the player aims (the controlScript's view), else 1 (the
+    /// new-unit pop-up arrows).
     /// </summary>
     public static int GetNewUnitDirection(Transform enemy)
     {
-        if (getPlayer().transform.InverseTransformPoint(enemy.position).x < 0)
+        if (getPlayer().GetComponent<PlayerScript>().controlScript.transform.InverseTransformPoint(enemy.position).x < 0)
         {
             return 2;
         }
