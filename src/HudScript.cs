@@ -27,7 +27,9 @@ public class HudScript : MonoBehaviour
     public GameObject hudCamera;
     public GameObject headShotBanner, distanceShotBanner;
     public TextMesh unitsText, healthText, armorText;
-    /// <summary>Named "A_Explosion", "P_Explosion" and "Mine": enemies tell damage sources apart by name.</summary>
+    /// <summary>
+    /// Named "A_Explosion", "P_Explosion" and "Mine": enemies tell damage sources apart by name.
+    /// </summary>
     public Explosion airstrikeExplosionPrefab, laserExplosionPrefab;
     public MineItemScript minePrefab;
 

@@ -5,8 +5,6 @@ using UnityEngine;
 /// </summary>
 public static class PlayServicesManager
 {
-    private const int TOTAL_GUNS = 11;
-
     public static void UnlockAchievement(string id)
     {
         Social.ReportProgress(id, 100.0, onReported);
@@ -29,7 +27,7 @@ public static class PlayServicesManager
 
     public static void AllGunsUnlockedAchievementCheck()
     {
-        for (int gun = 1; gun <= TOTAL_GUNS; gun++)
+        for (int gun = 1; gun <= STATCONSTANTS.gunCoinPrice.Length; gun++)
         {
             if (!PreferenceManager.getIsGunUnLocked(gun))
             {

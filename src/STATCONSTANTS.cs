@@ -11,7 +11,7 @@ public static class STATCONSTANTS
     public static int[] gunAttack = { 10, 12, 15, 18, 22, 26, 30, 35, 40, 46, 52 };
     public static float[] armorValue = { 20f, 35f, 50f };
 
-    // No cash booster is sold in this version, so cash is never multiplied.
+    // No cash booster exists, so cash is never multiplied.
     public static float cashBoosterMultiplier()
     {
         return 1f;

@@ -7,7 +7,9 @@ using UnityEngine;
 public class StoreScript : MonoBehaviour
 {
     public TopBarScript topBar;
-    /// <summary>One per gun, shown while that gun is locked.</summary>
+    /// <summary>
+    /// One per gun, shown while that gun is locked.
+    /// </summary>
     public GameObject[] Locks;
     public TextMesh gunText;
 

@@ -7,9 +7,13 @@ using UnityEngine;
 public class TopBarScript : MonoBehaviour
 {
     public GameObject btnBack;
-    /// <summary>The result panel; null in the menu scene.</summary>
+    /// <summary>
+    /// The result panel; null in the menu scene.
+    /// </summary>
     public GameObject levelComplete;
-    /// <summary>The main menu; null in the gameplay scene.</summary>
+    /// <summary>
+    /// The main menu; null in the gameplay scene.
+    /// </summary>
     public GameObject MainMenu;
     public StoreScript storeScript;
     public GameObject levelMap;

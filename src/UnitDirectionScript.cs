@@ -13,7 +13,15 @@ public class UnitDirectionScript : MonoBehaviour
 
     public SkullDistance showSkull(Transform playerCamera, Transform enemy, Renderer enemyRenderer)
     {
-        SkullDistance skull = skulls.Find(s => !s.gameObject.activeSelf);
+        SkullDistance skull = null;
+        foreach (SkullDistance unused in skulls)
+        {
+            if (!unused.gameObject.activeSelf)
+            {
+                skull = unused;
+                break;
+            }
+        }
         if (skull == null)
         {
             skull = Instantiate(skullPrefab);

@@ -101,7 +101,9 @@ public static class Program
         return float.Parse(text, CultureInfo.InvariantCulture);
     }
 
-    /// <summary>A whole number is saved as an int, another number as a float, else as a string.</summary>
+    /// <summary>
+    /// A whole number is saved as an int, another number as a float, else as a string.
+    /// </summary>
     static void SetPref(string key, string value)
     {
         int whole;

@@ -413,7 +413,9 @@ public static class Scenes
         return spawner;
     }
 
-    /// <summary>Makes the enemy prefabs, each with what its scripts use, and hands them to the spawner.</summary>
+    /// <summary>
+    /// Makes the enemy prefabs, each with what its scripts use, and hands them to the spawner.
+    /// </summary>
     static void AddEnemyPrefabs(EnemySpawnManager spawner)
     {
         EnemySoldierScript soldier = Zombie<EnemySoldierScript>("Soldier");
@@ -613,7 +615,9 @@ public static class Scenes
         return point;
     }
 
-    /// <summary>A tween between two local spots: 0 on screen (where it stands), 1 off it.</summary>
+    /// <summary>
+    /// A tween between two local spots: 0 on screen (where it stands), 1 off it.
+    /// </summary>
     static AnimateTweenUsingPositionArray Tween(GameObject go)
     {
         AnimateTweenUsingPositionArray tween = go.AddComponent<AnimateTweenUsingPositionArray>();
@@ -622,7 +626,9 @@ public static class Scenes
         return tween;
     }
 
-    /// <summary>Sets a private serialized field, as a scene file does.</summary>
+    /// <summary>
+    /// Sets a private serialized field, as a scene file does.
+    /// </summary>
     static void Set(object target, string field, object value)
     {
         target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(target, value);
