@@ -9,11 +9,12 @@ namespace UnityEngine
 
         internal override void GetShape(out Vector3 start, out Vector3 end, out float shapeRadius)
         {
-            Vector3 middle = transform.position + transform.rotation * center;
-            Vector3 half = transform.rotation * Vector3.up * Mathf.Max(0f, height / 2f - radius);
+            Vector3 scale = WorldScale;
+            shapeRadius = radius * Mathf.Max(scale.x, scale.z);
+            Vector3 middle = ScaledCenter(center, scale);
+            Vector3 half = transform.rotation * Vector3.up * Mathf.Max(0f, height * scale.y / 2f - shapeRadius);
             start = middle - half;
             end = middle + half;
-            shapeRadius = radius;
         }
     }
 }

@@ -76,6 +76,10 @@ namespace UnityEngine
 
         public static Quaternion LookRotation(Vector3 forward, Vector3 upwards)
         {
+            if (forward == Vector3.zero)
+            {
+                return identity;
+            }
             Vector3 f = forward.normalized;
             Vector3 r = Vector3.Cross(upwards, f).normalized;
             if (r == Vector3.zero)

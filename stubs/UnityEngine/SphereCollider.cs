@@ -8,8 +8,9 @@ namespace UnityEngine
 
         internal override void GetShape(out Vector3 start, out Vector3 end, out float shapeRadius)
         {
-            start = end = transform.position + transform.rotation * center;
-            shapeRadius = radius;
+            Vector3 scale = WorldScale;
+            start = end = ScaledCenter(center, scale);
+            shapeRadius = radius * Mathf.Max(scale.x, Mathf.Max(scale.y, scale.z));
         }
     }
 }
