@@ -108,7 +108,7 @@ public static class Scenes
         switcher.hud = hud;
         switcher.dayNightCycle = dayNight;
         switcher.Barricade = new BarricadeScript[0];
-        switcher.Barrels = new BarrelScript[0];
+        switcher.Barrels = new BarrelScript[2];
         switcher.levelStartingPositions = new Transform[2];
         switcher.levelSpawnManagers = new EnemySpawnManager[2];
         for (int i = 0; i < 2; i++)
@@ -117,9 +117,26 @@ public static class Scenes
             start.transform.position = new Vector3(40f * i, 0f, 0f);
             switcher.levelStartingPositions[i] = start.transform;
             switcher.levelSpawnManagers[i] = BuildSpawner("SpawnManager" + (i + 1), start.transform.position, i == 0 ? null : switcher.levelSpawnManagers[0]);
+            switcher.Barrels[i] = BuildBarrel("Barrel" + (i + 1), start.transform.position, hud.airstrikeExplosionPrefab);
         }
         hud.switchHandler = switcher;
         switcher.Tutorial = BuildTutorial(hud, player, switcher.levelSpawnManagers[0]);
+    }
+
+    /// <summary>
+    /// A barrel 12 degrees left of the start point's line of fire, 12 ahead and 2.55 beside the
+    /// zombies' path, so that its blast reaches a zombie walking past it. Its collider stands 2 high,
+    /// so a level shot from eye height meets it.
+    /// </summary>
+    static BarrelScript BuildBarrel(string name, Vector3 origin, Explosion explosion)
+    {
+        GameObject go = Make(name);
+        go.tag = "Barrel";
+        go.transform.position = origin + new Vector3(-2.55f, 0f, 12f);
+        go.AddComponent<CapsuleCollider>().center = new Vector3(0f, 1f, 0f);
+        BarrelScript barrel = go.AddComponent<BarrelScript>();
+        barrel.explosionPrefab = explosion;
+        return barrel;
     }
 
     static PlayerScript BuildPlayer(HudScript hud, tk2dFadingScript fade)
