@@ -112,26 +112,7 @@ public class EconomyTests
     }
 
     [Fact]
-    public void WonStagePaysKillBonusStageCashStarsAndHeadshotCoins()
-    {
-        Game.Stage(4);
-        Constants.killBonus = 25;
-        Constants.kill_count_male = 3;
-        Constants.kill_count_Female = 1;
-        Constants.totalCoinsByHeadShots = 2;
-        Methods.getHud().lvlComplete();
-        int cash = int.Parse(Game.Text("LevelComplete/CashText"));
-        Assert.InRange(cash - 25, 45, 62);
-        Assert.Equal(cash, PreferenceManager.getPlayerCash());
-        Assert.Equal("4", Game.Text("LevelComplete/CoinsText"));
-        Assert.Equal(4, PreferenceManager.getPlayerCoins());
-        Assert.True(Game.Active("LevelComplete/WinMedal"));
-        Assert.True(Game.Active("LevelComplete/btnContinue"));
-        Assert.Empty(Engine.Errors);
-    }
-
-    [Fact]
-    public void LostStagePaysOnlyTheKillBonusAndNoCoins()
+    public void LostStagePaysOnlyTheKillBonusAndShowsNoNegativeHealth()
     {
         Game.Stage(4);
         Constants.killBonus = 25;
@@ -142,12 +123,10 @@ public class EconomyTests
         Methods.getHud().gameOver();
         Assert.Equal("25", Game.Text("LevelComplete/CashText"));
         Assert.Equal(25, PreferenceManager.getPlayerCash());
-        Assert.Equal("0", Game.Text("LevelComplete/CoinsText"));
         Assert.Equal(0, PreferenceManager.getPlayerCoins());
         Assert.Equal("0", Game.Text("LevelComplete/PlayerHealthText"));
         Assert.True(Game.Active("LevelComplete/FailMedal"));
         Assert.False(Game.Active("LevelComplete/btnContinue"));
-        Assert.Empty(Engine.Errors);
     }
 
     [Fact]

@@ -58,6 +58,19 @@ static class Game
         Run(2f);
     }
 
+    /// <summary>
+    /// From a shown result screen: Next, then the map's next level, its store closed.
+    /// </summary>
+    public static void Next()
+    {
+        Tap("LevelComplete/btnContinue", "OnNext");
+        Run(3.5f);
+        Tap("LevelMap/Level" + PreferenceManager.getLevelNumber(), "onLevelButton");
+        Run(2f);
+        Tap("Store/btnClose", "onClose");
+        Run(2f);
+    }
+
     public static void Run(float seconds)
     {
         Engine.Run(seconds);

@@ -62,15 +62,20 @@ public class JobTests
     }
 
     [Fact]
-    public void SignInThenLeaderboardAndAchievementsShowWhatWasReported()
+    public void SignInThenLeaderboardShowsTheLevelOfAWonStageAndAchievementsShow()
     {
-        Game.Menus();
+        Game.Stage(4);
+        Methods.getHud().lvlComplete();
+        Game.Tap("LevelComplete/btnContinue", "OnNext");
+        Game.Run(3.5f);
+        Game.Tap("TopBar/btnBack", "onBackPressed");
+        Game.Run(0.1f);
         Game.Tap("MainMenu/btnSignIn", "OnLoginPressed");
         Assert.True(PreferenceManager.HasLogIn);
         Assert.False(Game.Active("MainMenu/btnSignIn"));
-        PlayServicesManager.SubmitScore(7, "YOUR_LEADERBOARD_ID");
         Game.Tap("MainMenu/btnLeaderboard", "OnLeaderBoardPressed");
-        Assert.True(Game.Logged("Social:   YOUR_LEADERBOARD_ID: 7"));
+        // The board lists every score of the process, the newest last.
+        Assert.Equal("Social:   YOUR_LEADERBOARD_ID: 4", Engine.Lines[Engine.Lines.Count - 1]);
         Game.Tap("MainMenu/btnAchievements", "OnAchievementsPressed");
         Assert.Contains(Engine.Lines, line => line.StartsWith("Social: achievements UI"));
     }
@@ -171,7 +176,9 @@ public class JobTests
         Assert.Equal(3, Constants.kill_count_male);
         Assert.Equal(1, Constants.kill_count_Female);
         int cash = int.Parse(Game.Text("LevelComplete/CashText"));
-        Assert.True(cash > 0);
+        // Four kills at 5 or 6 each, plus (3 x 10 + 60) x 0.5 to 0.7 for the stage.
+        Assert.InRange(Constants.killBonus, 20, 24);
+        Assert.InRange(cash - Constants.killBonus, 45, 62);
         Assert.Equal(cash, PreferenceManager.getPlayerCash());
         Assert.Equal(2 + Constants.totalCoinsByHeadShots, int.Parse(Game.Text("LevelComplete/CoinsText")));
         Assert.True(Constants.totalCoinsByHeadShots > 0);
@@ -264,5 +271,187 @@ public class JobTests
         Game.Tap("Player/Camera", "ZoomAim");
         Game.Run(0.5f);
         Assert.Equal(60f, camera.fieldOfView, 1);
+    }
+
+    [Fact]
+    public void HoldingFireEmptiesTheClipThenReloadsAndFiresOn()
+    {
+        Game.Stage(4);
+        ObraTiaGunScript gun = Game.Get<ObraTiaGunScript>("Player/Camera/Guns/Gun1");
+        Engine.KeyDown(KeyCode.Z);
+        for (int frame = 0; frame < 100 && Constants.totalFires < gun.clipSize; frame++)
+        {
+            Game.Run(Engine.FrameTime);
+        }
+        Assert.Equal(gun.clipSize, Constants.totalFires);
+        float waited = 0f;
+        for (; waited < 5f && Constants.totalFires == gun.clipSize; waited += Engine.FrameTime)
+        {
+            Game.Run(Engine.FrameTime);
+        }
+        // The next shot is the new clip's first, after the reload time.
+        Assert.Equal(1, Constants.totalFires);
+        Assert.InRange(waited, gun.reloadTime, gun.reloadTime + 2 * gun.fireRate);
+    }
+
+    [Fact]
+    public void FirstEnemyOfANewTypePausesOnItsPopUpWithTheArrowToItsSide()
+    {
+        Game.Stage(4);
+        PlayerPrefs.SetInt("IsEnemy1", 0);
+        Game.Turn(30f);
+        Game.Run(2f);
+        Assert.True(Game.Active("HUD/NewUnits"));
+        Assert.Equal(0f, Time.timeScale);
+        Assert.Equal("Female Zombie", Game.Text("HUD/NewUnits/UnitName"));
+        // Straight ahead of the start point, so left of where the player now aims.
+        Assert.True(Game.Active("HUD/NewUnits/LeftArrow"));
+        Assert.False(Game.Active("HUD/NewUnits/RightArrow"));
+        Game.Tap("HUD/NewUnits/btnYes", "onYes");
+        Assert.Equal(1f, Time.timeScale);
+        Game.Run(1.6f);
+        Assert.False(Game.Active("HUD/NewUnits"));
+    }
+
+    [Fact]
+    public void SkullShowsOnTheSideOfAnEnemyOutOfViewAndHidesInView()
+    {
+        Game.Stage(4);
+        Game.Run(2f);
+        Transform skull = Object.FindObjectOfType<SkullDistance>().transform;
+        Assert.Equal(Vector3.zero, skull.localScale);
+        Game.Turn(90f);
+        Assert.Equal(new Vector3(-1f, 1f, 1f), skull.localScale);
+        Assert.Equal(-290f, skull.localPosition.x);
+        Game.Turn(-180f);
+        Assert.Equal(Vector3.one, skull.localScale);
+        Assert.Equal(290f, skull.localPosition.x);
+        Game.Turn(90f);
+        Assert.Equal(Vector3.zero, skull.localScale);
+    }
+
+    [Fact]
+    public void ShotBarrelBlowsUpAndItsBlastKillsTheZombieWalkingPast()
+    {
+        Game.Stage(4);
+        Game.Run(5.8f);
+        Game.Turn(-12f);
+        Assert.Equal(0, Constants.total_kill);
+        Game.Fire(0.1f);
+        Assert.False(Game.Active("Barrel1"));
+        Assert.Equal(1, Constants.kill_count_Female);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void GunAnimationCallsKickEachGunBackAndReturnIt()
+    {
+        GunAnimScript anim = new GameObject("Guns").AddComponent<GunAnimScript>();
+        anim.Gun1Parent = new GameObject("Gun1");
+        anim.Gun2Parent = new GameObject("Gun2");
+        anim.Gun2Parent.transform.localPosition = new Vector3(0f, 0f, 1.9f);
+        anim.transform.localPosition = new Vector3(0f, 0f, -0.07119f);
+        anim.Gun1Call();
+        anim.Gun2Call();
+        anim.Gun4Call();
+        Game.Run(0.15f);
+        Assert.Equal(1.85f, anim.Gun2Parent.transform.localPosition.z, 4);
+        Game.Run(0.2f);
+        Assert.Equal(1.9f, anim.Gun2Parent.transform.localPosition.z, 4);
+        Assert.Equal(-0.0377f, anim.Gun1Parent.transform.localPosition.z, 4);
+        Assert.Equal(-0.07259f, anim.transform.localPosition.z, 4);
+        Game.Run(0.15f);
+        Assert.Equal(0f, anim.Gun1Parent.transform.localPosition.z, 4);
+        Assert.Equal(-0.07119f, anim.transform.localPosition.z, 4);
+    }
+
+    [Fact]
+    public void EachStageSwitchMovesToTheNextDayNightSettingWrapping()
+    {
+        Game.Stage(4);
+        Assert.True(Game.Active("DayNightCycle/Night"));
+        Assert.False(Game.Active("DayNightCycle/Day"));
+        Methods.getHud().lvlComplete();
+        Game.Next();
+        Assert.True(Game.Active("DayNightCycle/Day"));
+        Assert.False(Game.Active("DayNightCycle/Night"));
+    }
+
+    [Fact]
+    public void PositionTweenReachesItsTargetAfterItsTimeAndSwitchesOffWhenAsked()
+    {
+        AnimateTweenUsingPositionArray tween = new GameObject("Panel").AddComponent<AnimateTweenUsingPositionArray>();
+        tween.positionTarget = new Vector3[] { Vector3.zero, new Vector3(0f, 600f, 0f) };
+        tween.MoveToPostion(1, true, 0.5f);
+        Game.Run(0.5f + tween.time / 2f);
+        Assert.InRange(tween.transform.localPosition.y, 1f, 599f);
+        Assert.True(tween.gameObject.activeSelf);
+        Game.Run(tween.time / 2f + 0.05f);
+        Assert.Equal(600f, tween.transform.localPosition.y);
+        Assert.False(tween.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void ResultScreenShowsNoAdOnceAdsAreRemoved()
+    {
+        Game.Stage(4);
+        Methods.getHud().lvlComplete();
+        Game.Next();
+        Assert.True(Game.Logged("NORRELIATapdaqHandler: ShowAd"));
+        PlayerPrefs.SetInt("AdsRemoved", 1);
+        Methods.getHud().lvlComplete();
+        Game.Tap("LevelComplete/btnContinue", "OnNext");
+        Assert.Single(Engine.Lines.FindAll(line => line == "NORRELIATapdaqHandler: ShowAd"));
+    }
+
+    [Fact]
+    public void UntouchableCountsAWonStageWithoutAHitAndNotOneWhereAnAttackLanded()
+    {
+        Game.Stage(4);
+        Methods.getHud().lvlComplete();
+        Assert.Equal(1, PreferenceManager.getUntouchable());
+        Game.Next();
+        for (int frame = 0; frame < 600 && Game.Text("HUD/HudItems/ArmorText") == "20"; frame++)
+        {
+            Game.Run(Engine.FrameTime);
+        }
+        Assert.NotEqual("20", Game.Text("HUD/HudItems/ArmorText"));
+        Methods.getHud().lvlComplete();
+        Assert.Equal(1, PreferenceManager.getUntouchable());
+    }
+
+    [Fact]
+    public void LevelThreeFromTheResultMapLoadsTheStageSceneAgain()
+    {
+        Game.Stage(2);
+        GameObject player = Game.Find("Player");
+        Methods.getHud().lvlComplete();
+        Game.Next();
+        Assert.Equal(3, PreferenceManager.getLevelNumber());
+        Assert.False(player);
+        Assert.NotNull(Game.Find("Player"));
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void LevelUpPopUpShowsOnALevelUpAndOnYesSlidesItAwayAndOff()
+    {
+        PreferenceManager.setXp(100);
+        Game.Stage(4);
+        Methods.getHud().lvlComplete();
+        Assert.True(Game.Active("LevelComplete/LevelUp"));
+        Assert.Equal("2", Game.Text("LevelComplete/LevelUp/LevelCount"));
+        Game.Tap("LevelComplete/LevelUp/btnOk", "OnYes");
+        Game.Run(1f);
+        Assert.False(Game.Find("LevelComplete/LevelUp").activeSelf);
+        Assert.Equal(600f, Game.Find("LevelComplete/LevelUp").transform.localPosition.y);
+    }
+
+    [Fact]
+    public void ConsumeAsksBillingToConsumeTheTestPurchase()
+    {
+        Game.Menus();
+        Game.Tap("MainMenu", "OnConsume");
+        Assert.True(Game.Logged("GoogleIAB: consumeProduct android.test.purchased"));
     }
 }
