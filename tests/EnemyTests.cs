@@ -18,22 +18,13 @@ public class EnemyTests
         return player.position + player.forward * distance + Vector3.up * height;
     }
 
-    static void RunUntil(System.Func<bool> done, float seconds)
-    {
-        for (float t = 0f; t < seconds && !done(); t += Engine.FrameTime)
-        {
-            Game.Run(Engine.FrameTime);
-        }
-        Assert.True(done());
-    }
-
     [Fact]
     public void RocketJeepStopsAtItsRangeAndItsRocketFliesToThePlayer()
     {
         Game.Stage(4);
         EnemyRocketJeepScript jeep = Game.Spawner.enemyRocktJeepPrefab.Spawn(Ahead(20f));
         jeep.onRocketJeepSpawn(100f, 15f, false, null);
-        RunUntil(() => GameObject.FindGameObjectsWithTag("Rocket").Length > 0, 6f);
+        Game.RunUntil(() => GameObject.FindGameObjectsWithTag("Rocket").Length > 0, 6f);
         Assert.Equal(15f, Vector3.Distance(jeep.transform.position, Game.Player.transform.position), 0);
         Game.Run(0.15f);
         Assert.Equal("5", Game.Text("HUD/HudItems/ArmorText"));
@@ -68,7 +59,7 @@ public class EnemyTests
         Game.Stage(4);
         EnemyCopterScript copter = Game.Spawner.helicopterPrefab.Spawn(Ahead(90f, 55f));
         copter.onCopterSpawn(100f, 70f, false, null);
-        RunUntil(() => Game.Text("HUD/HudItems/ArmorText") != "20", 10f);
+        Game.RunUntil(() => Game.Text("HUD/HudItems/ArmorText") != "20", 10f);
         Assert.Equal(55f, copter.transform.position.y, 1);
         Assert.InRange(Vector3.Distance(copter.transform.position, Game.Player.transform.position), 60f, 70f);
         Assert.Equal("10", Game.Text("HUD/HudItems/ArmorText"));

@@ -76,6 +76,18 @@ static class Game
         Engine.Run(seconds);
     }
 
+    /// <summary>
+    /// Runs frame by frame until done answers true, for at most the given seconds.
+    /// </summary>
+    public static void RunUntil(System.Func<bool> done, float seconds)
+    {
+        for (float t = 0f; t < seconds && !done(); t += Engine.FrameTime)
+        {
+            Run(Engine.FrameTime);
+        }
+        Assert.True(done());
+    }
+
     public static void Tap(string path, string message)
     {
         Assert.Null(Engine.Tap(path, message));

@@ -279,10 +279,7 @@ public class JobTests
         Game.Stage(4);
         ObraTiaGunScript gun = Game.Get<ObraTiaGunScript>("Player/Camera/Guns/Gun1");
         Engine.KeyDown(KeyCode.Z);
-        for (int frame = 0; frame < 100 && Constants.totalFires < gun.clipSize; frame++)
-        {
-            Game.Run(Engine.FrameTime);
-        }
+        Game.RunUntil(() => Constants.totalFires >= gun.clipSize, 5f);
         Assert.Equal(gun.clipSize, Constants.totalFires);
         float waited = 0f;
         for (; waited < 5f && Constants.totalFires == gun.clipSize; waited += Engine.FrameTime)
@@ -411,10 +408,7 @@ public class JobTests
         Methods.getHud().lvlComplete();
         Assert.Equal(1, PreferenceManager.getUntouchable());
         Game.Next();
-        for (int frame = 0; frame < 600 && Game.Text("HUD/HudItems/ArmorText") == "20"; frame++)
-        {
-            Game.Run(Engine.FrameTime);
-        }
+        Game.RunUntil(() => Game.Text("HUD/HudItems/ArmorText") != "20", 30f);
         Assert.NotEqual("20", Game.Text("HUD/HudItems/ArmorText"));
         Methods.getHud().lvlComplete();
         Assert.Equal(1, PreferenceManager.getUntouchable());
