@@ -188,12 +188,14 @@ public class AsLevelManager
         }
 
         Debug.Log("CurrentLevel::::::::::::::::::"+currentLevel);
-        // The computed per-type counts are discarded here. Only levels 1 to 6 below set counts
-        // again and rewrite totalEnemies. Higher levels keep the summed total with all three
-        // counts at zero.
-        individualEnemyCount[0]=0;
-        individualEnemyCount[1]=0;
-        individualEnemyCount[2]=0;
+        // Levels 1 to 6 discard the computed per-type counts and set their own below, rewriting
+        // totalEnemies. Higher levels keep the computed counts and their summed total.
+        if (currentLevel <= 6)
+        {
+            individualEnemyCount[0]=0;
+            individualEnemyCount[1]=0;
+            individualEnemyCount[2]=0;
+        }
 
         if (currentLevel == 1) 
         {

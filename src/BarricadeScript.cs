@@ -12,7 +12,8 @@ public class BarricadeScript : MonoBehaviour {
 	
 	/// <summary>
 	/// percentage is remaining health from 0 to 1. Each 0.2 band below 0.8 throws one more piece,
-	/// and at 0 or below the fifth piece (index 4) goes, so the array needs at least 5 pieces.
+	/// with the pieces of the bands above it, and at 0 or below the fifth piece (index 4) goes too,
+	/// so the array needs at least 5 pieces.
 	/// </summary>
 	public void breakPiece(float percentage)
 	{
@@ -20,19 +21,19 @@ public class BarricadeScript : MonoBehaviour {
 		{
 			disablePiece(4);
 		}
-		else if(percentage < 0.2f)
+		if(percentage < 0.2f)
 		{
 			disablePiece(3);
 		}
-		else if(percentage < 0.4f)
+		if(percentage < 0.4f)
 		{
 			disablePiece(2);
 		}
-		else if(percentage < 0.6f)
+		if(percentage < 0.6f)
 		{
 			disablePiece(1);
 		}
-		else if(percentage < 0.8f)
+		if(percentage < 0.8f)
 		{
 			disablePiece(0);
 		}

@@ -105,7 +105,7 @@ public class EnemyScript : MonoBehaviour {
 #region Init
 		isHit = isCrawling = false;
 		isDownFirstTime = false;
-		shouldBeAngry = false;
+		shouldBeAngry = isAngry = false;
 		
         Methods.playSound(spawnSound);
 		
@@ -159,12 +159,16 @@ public class EnemyScript : MonoBehaviour {
             self = gameObject.GetComponent<UnityEngine.NavMeshAgent>();
 
 			// In PointAtoB missions no player target is cached, so the chase routines below skip
-			// their target!=null branch.
+			// their target!=null branch. The player script is cached in every mission.
 			if (Constants.currentMissionType != Constants.MissionType.PointAtoB)
             {
                 target = GameObject.FindGameObjectWithTag("Player");
                 targetTransform = target.transform;
                 playerScript = target.GetComponent<PlayerScript>();
+            }
+            else
+            {
+                playerScript = Methods.getPlayer().GetComponent<PlayerScript>();
             }
 
             if (MuzzleFlash != null)
@@ -200,8 +204,7 @@ public class EnemyScript : MonoBehaviour {
 
 		healthScript.enabled = false;
 		
-		// playerScript must already be set here, which only happens outside PointAtoB on the first
-		// spawn.
+		// playerScript is set on the first spawn.
 		skull = hud.unitDirection.showSkull(playerScript.controlScript.transform, transform, healthScript.renderObject.GetComponent<Renderer>());
     }
 	
@@ -497,7 +500,8 @@ public class EnemyScript : MonoBehaviour {
 					StopCoroutine("hitOverRoutine");
 					isAngry = true;
 					anim.playAnimation(ZombieAnimationHandler.AnimState.Running);
-					self.speed = ANGRY_SPEED;
+					if(self!=null)
+						self.speed = ANGRY_SPEED;
 				}
 			}
 			
@@ -586,6 +590,7 @@ public class EnemyScript : MonoBehaviour {
 		else
 		{
 			StopCoroutine("moveToTargetSimple");
+			StopCoroutine("planeStraightRoutine");
 		}
 	}
 

@@ -34,13 +34,14 @@ public class EnergyHandler : MonoBehaviour
 	{
 		Instance = this;
 		// Runs the resume path at startup, so away time since the last save is credited on launch.
+		// The resume path saves the time, so a resume event after this credits none of it again.
 		OnApplicationPause (false);
 	}
 
 	public static EnergyHandler GetInstance ()
 	{
 		if (Instance == null) {
-			Instance = new EnergyHandler ();
+			Instance = new GameObject ("EnergyHandler").AddComponent<EnergyHandler> ();
 		}
 		return Instance;
 	}
@@ -59,6 +60,7 @@ public class EnergyHandler : MonoBehaviour
 		} else {		
 			readStartingTime ();
 			setStartingEnergy ();
+			saveTime ();
 		}
 	}
 

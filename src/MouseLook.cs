@@ -160,6 +160,7 @@ public class MouseLook : MonoBehaviour
         obratia_CurrentGun = obratia_NewGuns[CurrentGun - 1];
         obratia_CurrentGun.Activate();
         fireMaterialId = 1;
+        minimumY = -60F;
         switch (CurrentGun)
         {
             case 1:
@@ -171,8 +172,8 @@ public class MouseLook : MonoBehaviour
             case 4:
                 break;
             case 5:
-                // minimumY is only ever lowered here and never reset for guns 1 to 4. After using
-                // a gun from 5 to 11, the lower pitch limit carries over to them.
+                // Guns 5 to 11 change the lower pitch limit. Guns 1 to 4 keep the default set
+                // above.
                 minimumY = -30f;
                 break;
             case 6:
@@ -393,9 +394,9 @@ public class MouseLook : MonoBehaviour
                         }
                     }
                 }
-                // Not an else branch. A collider named Head whose transform is also tagged enemy
-                // gets both headshot and body damage from one shot, and d ends as the body value.
-                if (hit.transform.tag.Equals("enemy"))
+                // A collider named Head takes only the headshot damage, even though its transform is
+                // the enemy's, tagged enemy.
+                else if (hit.transform.tag.Equals("enemy"))
                 {
                     enemy = hit.transform.GetComponent<EnemyScript>();
                     showFireEffect();
@@ -709,7 +710,7 @@ public class MouseLook : MonoBehaviour
                     }
                 }
             }
-            if (hit.transform.tag.Equals("enemy"))
+            else if (hit.transform.tag.Equals("enemy"))
             {
                 enemy = hit.transform.GetComponent<EnemyScript>();
                 showFireEffect();
@@ -749,9 +750,9 @@ public class MouseLook : MonoBehaviour
             }
         }
             // The clip count lives in the shared Constants.totalFires, which OnTap also
-            // increments. A reload starts only when the count equals clipSize exactly, so a count
-            // pushed past clipSize by OnTap would never trigger one here.
-            if (Constants.totalFires == obratia_CurrentGun.clipSize)
+            // increments. A reload starts once the count reaches clipSize, also when OnTap has
+            // pushed it past.
+            if (Constants.totalFires >= obratia_CurrentGun.clipSize)
             {
                 // The loop yields to the reload coroutine, so no further shot fires until
                 // reloadOver has cleared isReloading and reset the count.

@@ -28,10 +28,12 @@ public class NewUnitsScript : MonoBehaviour
 		if (Constants.NEW_UNIT_DIRECTION == 2) {
 			leftArrow.SetActive(true);
 			rightArrow.SetActive(false);
+			LeanTween.cancel (leftArrow);
 			LeanTween.moveLocalX (leftArrow, - 230f, 0.3f).setLoopPingPong ().setUseEstimatedTime (true);
 		} else if (Constants.NEW_UNIT_DIRECTION == 1) {
 			leftArrow.SetActive(false);
 			rightArrow.SetActive(true);
+			LeanTween.cancel (rightArrow);
 			LeanTween.moveLocalX (rightArrow, -570f, 0.3f).setLoopPingPong ().setUseEstimatedTime (true);
 		}
 		newUnitName.text = Constants.NEW_UNIT_NAME.ToString();

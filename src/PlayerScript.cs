@@ -248,7 +248,7 @@ public class PlayerScript : MonoBehaviour
                     gameoverFunctionality();
                 }
             }
-            if (health < 30)
+            else if (health < 30)
             {
                 BloodSplat.SetActive(true);
                 Methods.playSound(heartBeatSound);
@@ -258,8 +258,8 @@ public class PlayerScript : MonoBehaviour
 
         void hitEffect()
         {
-            hitEffects[hitCounts%(hitEffects.Length -1)].gameObject.SetActive(true);
-            StartCoroutine(HitFadeRoutine(hitEffects[hitCounts%(hitEffects.Length - 1)].gameObject, 0.5f));
+            hitEffects[hitCounts%hitEffects.Length].gameObject.SetActive(true);
+            StartCoroutine(HitFadeRoutine(hitEffects[hitCounts%hitEffects.Length].gameObject, 0.5f));
             hitCounts++;
             if (hitCounts >= hitEffects.Length)
                 hitCounts = 0;
@@ -443,7 +443,8 @@ public class PlayerScript : MonoBehaviour
         IEnumerator  HitFadeRoutine(GameObject sprite, float time){
             yield return new WaitForSeconds(time);
             sprite.gameObject.SetActive(false);
-            hitCounts--;
+            if (hitCounts > 0)
+                hitCounts--;
 
         }
         bool isFading = false;

@@ -11,8 +11,8 @@ public class AsLevelManagerTests
         Game.Fresh();
     }
 
-    // Levels 1 to 6 each have their own hand-set mix; above 6 the summed counts stay as the total
-    // while every type's count is discarded (-1).
+    // Levels 1 to 6 each have their own hand-set mix; above 6 each type counts start + level /
+    // increment, capped at its max, and the total is their sum.
     [Theory]
     [InlineData(1, 3, 3, -1, -1)]
     [InlineData(2, 5, 5, -1, -1)]
@@ -20,8 +20,9 @@ public class AsLevelManagerTests
     [InlineData(4, 4, 3, 1, -1)]
     [InlineData(5, 5, 3, 2, -1)]
     [InlineData(6, 4, 1, 2, 1)]
-    [InlineData(7, 10, -1, -1, -1)]
-    public void EnemyCountsAreSetPerLevelUpToSixAndDiscardedAbove(int level, int total, int male, int female, int fat)
+    [InlineData(7, 10, 4, 3, 3)]
+    [InlineData(20, 21, 7, 7, 7)]
+    public void EnemyCountsAreSetPerLevelUpToSixAndComputedAbove(int level, int total, int male, int female, int fat)
     {
         AsLevelManager plan = new AsLevelManager(level);
         Assert.Equal(total, plan.getTotalEnemies());

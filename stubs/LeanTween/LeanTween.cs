@@ -73,6 +73,11 @@ public static class LeanTween
         return Add(go, () => t.localScale, v => t.localScale = v, -1, to, time);
     }
 
+    public static void cancel(GameObject go)
+    {
+        tweens.RemoveAll(d => d.target == go);
+    }
+
     private static LTDescr Add(GameObject go, System.Func<Vector3> read, System.Action<Vector3> write, int axis, Vector3 to, float time)
     {
         // A scene load destroys the runner; the next tween makes a new one.
