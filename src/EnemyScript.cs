@@ -634,9 +634,9 @@ public class EnemyScript : MonoBehaviour {
             yield return new WaitForSeconds(0.1f);
 			
             Methods.playSound(attackSound);
+            playerScript.CalculateEnemyDirection(transform);
             //set damage to player
             playerScript.setDamage(fireDamage, unitId);
-            playerScript.CalculateEnemyDirection(transform);
 			
             yield return new WaitForSeconds(0.6f);
 			
