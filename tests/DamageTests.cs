@@ -96,6 +96,8 @@ public class DamageTests
         Hit(1f);
         Assert.True(Constants.isGameOver);
         Assert.True(Game.Player.isPlayerDead());
+        Assert.False(Game.Active("HUD/LowHealth"));
+        Assert.False(Game.Player.heartBeatSound.isPlaying);
         Assert.True(Game.Active("LevelComplete"));
         Assert.True(Game.Active("LevelComplete/btnRetry"));
         // The result screen lets time run for its 3 s entry, then pauses again.
@@ -103,6 +105,21 @@ public class DamageTests
         Game.Run(3.1f);
         Assert.Equal(0f, Time.timeScale);
         Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void HitEffectsShowInTurnAfterQuickHitsHaveFaded()
+    {
+        Game.Stage(4);
+        Hit(1f);
+        Hit(1f);
+        Hit(1f);
+        Game.Run(0.6f);
+        Hit(1f);
+        Hit(1f);
+        Assert.True(Game.Active("HUD/Hit1"));
+        Assert.True(Game.Active("HUD/Hit2"));
+        Assert.False(Game.Active("HUD/Hit3"));
     }
 
     [Fact]
@@ -141,19 +158,56 @@ public class DamageTests
         Assert.Empty(Engine.Errors);
     }
 
+    // Also in the next life of the same pooled zombie.
     [Fact]
     public void AngryEnemyRunsAtSpeedTwoBelowHalfHealth()
     {
         Game.Stage(4);
         EnemyScript zombie = Spawn(1, false);
-        SetField(zombie, "shouldBeAngry", true);
         NavMeshAgent agent = zombie.GetComponent<NavMeshAgent>();
-        float full = zombie.health;
-        zombie.setDamage(full / 2);
-        Assert.Equal(1.5f, agent.speed);
-        zombie.setDamage(full / 10);
-        Assert.Equal(2f, agent.speed);
+        for (int life = 0; life < 2; life++)
+        {
+            SetField(zombie, "shouldBeAngry", true);
+            float full = zombie.health;
+            zombie.setDamage(full / 2);
+            Assert.Equal(1.5f, agent.speed);
+            zombie.setDamage(full / 10);
+            Assert.Equal(2f, agent.speed);
+            zombie.setDamage(full);
+            Game.Run(2.1f);
+            Assert.Same(zombie, Spawn(1, false));
+        }
         Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void AngryCopterBelowHalfHealthStillDies()
+    {
+        Game.Stage(5);
+        EnemyCopterScript copter = Game.Spawner.helicopterPrefab.Spawn(Game.Player.transform.position + Game.Player.transform.forward * 90f);
+        copter.onCopterSpawn(100f, 70f, false, null);
+        SetField(copter, "shouldBeAngry", true);
+        copter.setDamage(60f);
+        copter.setDamage(40f);
+        Assert.Equal(1, Constants.kill_count_copter);
+    }
+
+    // A tap, then one held shot.
+    [Fact]
+    public void HeadshotDealsTheGunDamageAndTheHeadshotBonusOnce()
+    {
+        Game.Stage(4);
+        // Past the first reload, which holds back held fire.
+        Game.Run(1f);
+        Transform player = Game.Player.transform;
+        EnemySoldierScript zombie = Game.Spawner.simpleSoldierPrefab.Spawn(player.position + player.forward * 10f);
+        zombie.onSpawn(100f, 2f, false, null);
+        zombie.onSpawn(false);
+        float headshot = STATCONSTANTS.gunAttack[0] + Constants.BASE_HEADSHOT_DAMAGE;
+        Game.Tap("Player/Camera", "OnTap");
+        Assert.Equal(100f - headshot, zombie.health);
+        Game.Fire(0.1f);
+        Assert.Equal(100f - 2 * headshot, zombie.health);
     }
 
     [Theory]

@@ -43,6 +43,7 @@ public class EconomyTests
     }
 
     // Credited at scene load from the saved time: 600 s away is 20 energy, 3000 s or more a full bar.
+    // The engine's resume event after the load credits none of it again.
     [Theory]
     [InlineData(50f, 600, 70f)]
     [InlineData(95f, 600, 100f)]
@@ -53,6 +54,8 @@ public class EconomyTests
         PlayerPrefs.SetString("sysString", System.DateTime.Now.AddSeconds(-secondsAway).ToBinary().ToString());
         Game.Menus();
         Assert.Equal(loaded, PreferenceManager.getEnergy(), 1);
+        Assert.Equal(loaded, Energy, 1);
+        Engine.ApplicationPause(false);
         Assert.Equal(loaded, Energy, 1);
     }
 

@@ -83,6 +83,22 @@ public class EnemyTests
         plane.setDamage(100f);
         Assert.True(plane.particles.emit);
         Assert.Equal(1, Constants.kill_count_plane);
+        // Once dead it flies no further.
+        Vector3 shotDown = plane.transform.position;
+        Game.Run(1f);
+        Assert.Equal(shotDown.x, plane.transform.position.x, 2);
+        Assert.Equal(shotDown.z, plane.transform.position.z, 2);
+    }
+
+    [Fact]
+    public void EnemySpawnsAndDiesInAPointAtoBMission()
+    {
+        Game.Stage(4);
+        Constants.currentMissionType = Constants.MissionType.PointAtoB;
+        EnemyTankScript tank = Game.Spawner.tankPrefab.Spawn(Ahead(20f));
+        tank.onTankSpawn(100f, 15f, false, null);
+        tank.setDamage(100f);
+        Assert.Equal(1, Constants.kill_count_tank);
     }
 
     [Fact]

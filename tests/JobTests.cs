@@ -194,6 +194,7 @@ public class JobTests
         Game.Run(40f);
         Assert.True(Constants.isGameOver);
         Assert.True(Game.Active("LevelComplete/btnRetry"));
+        Assert.False(Game.Active("HUD/LowHealth"));
         Assert.Equal("0", Game.Text("LevelComplete/CoinsText"));
         Game.Tap("LevelComplete/btnRetry", "OnRetry");
         Game.Run(0.1f);
@@ -289,6 +290,17 @@ public class JobTests
         // The next shot is the new clip's first, after the reload time.
         Assert.Equal(1, Constants.totalFires);
         Assert.InRange(waited, gun.reloadTime, gun.reloadTime + 2 * gun.fireRate);
+
+        // Taps fill the same clip; held fire after them reloads too.
+        Engine.KeyUp(KeyCode.Z);
+        for (int i = 0; i < 30 && Constants.totalFires < gun.clipSize; i++)
+        {
+            Game.Tap("Player/Camera", "OnTap");
+            Game.Run(gun.fireRate + Engine.FrameTime);
+        }
+        Assert.Equal(gun.clipSize, Constants.totalFires);
+        Engine.KeyDown(KeyCode.Z);
+        Game.RunUntil(() => Constants.totalFires == 1, 3f);
     }
 
     [Fact]
