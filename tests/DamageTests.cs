@@ -184,7 +184,7 @@ public class DamageTests
     public void AngryCopterBelowHalfHealthStillDies()
     {
         Game.Stage(5);
-        EnemyCopterScript copter = Game.Spawner.helicopterPrefab.Spawn(Game.Player.transform.position + Game.Player.transform.forward * 90f);
+        EnemyCopterScript copter = Game.Spawner.helicopterPrefab.Spawn(Game.Ahead(90f));
         copter.onCopterSpawn(100f, 70f, false, null);
         SetField(copter, "shouldBeAngry", true);
         copter.setDamage(60f);
@@ -199,8 +199,7 @@ public class DamageTests
         Game.Stage(4);
         // Past the first reload, which holds back held fire.
         Game.Run(1f);
-        Transform player = Game.Player.transform;
-        EnemySoldierScript zombie = Game.Spawner.simpleSoldierPrefab.Spawn(player.position + player.forward * 10f);
+        EnemySoldierScript zombie = Game.Spawner.simpleSoldierPrefab.Spawn(Game.Ahead(10f));
         zombie.onSpawn(100f, 2f, false, null);
         zombie.onSpawn(false);
         float headshot = STATCONSTANTS.gunAttack[0] + Constants.BASE_HEADSHOT_DAMAGE;

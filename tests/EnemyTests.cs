@@ -12,17 +12,11 @@ public class EnemyTests
         Game.Fresh();
     }
 
-    static Vector3 Ahead(float distance, float height = 0f)
-    {
-        Transform player = Game.Player.transform;
-        return player.position + player.forward * distance + Vector3.up * height;
-    }
-
     [Fact]
     public void RocketJeepStopsAtItsRangeAndItsRocketFliesToThePlayer()
     {
         Game.Stage(4);
-        EnemyRocketJeepScript jeep = Game.Spawner.enemyRocktJeepPrefab.Spawn(Ahead(20f));
+        EnemyRocketJeepScript jeep = Game.Spawner.enemyRocktJeepPrefab.Spawn(Game.Ahead(20f));
         jeep.onRocketJeepSpawn(100f, 15f, false, null);
         Game.RunUntil(() => GameObject.FindGameObjectsWithTag("Rocket").Length > 0, 6f);
         Assert.Equal(15f, Vector3.Distance(jeep.transform.position, Game.Player.transform.position), 0);
@@ -42,7 +36,7 @@ public class EnemyTests
     public void TankFiresFromItsRangeAndBlowsUpWhenKilled()
     {
         Game.Stage(4);
-        EnemyTankScript tank = Game.Spawner.tankPrefab.Spawn(Ahead(20f));
+        EnemyTankScript tank = Game.Spawner.tankPrefab.Spawn(Game.Ahead(20f));
         tank.onTankSpawn(100f, 15f, false, null);
         Game.Run(5f);
         Assert.Equal("0", Game.Text("HUD/HudItems/ArmorText"));
@@ -57,7 +51,7 @@ public class EnemyTests
     public void CopterFliesInAtItsHeightFiresAndCrashes()
     {
         Game.Stage(4);
-        EnemyCopterScript copter = Game.Spawner.helicopterPrefab.Spawn(Ahead(90f, 55f));
+        EnemyCopterScript copter = Game.Spawner.helicopterPrefab.Spawn(Game.Ahead(90f, 55f));
         copter.onCopterSpawn(100f, 70f, false, null);
         Game.RunUntil(() => Game.Text("HUD/HudItems/ArmorText") != "20", 10f);
         Assert.Equal(55f, copter.transform.position.y, 1);
@@ -74,7 +68,7 @@ public class EnemyTests
     public void PlaneFiresOnceWithinRangeAsItFliesPast()
     {
         Game.Stage(4);
-        EnemyPlaneScript plane = Game.Spawner.enemyPlanePrefab.Spawn(Ahead(150f, 20f));
+        EnemyPlaneScript plane = Game.Spawner.enemyPlanePrefab.Spawn(Game.Ahead(150f, 20f));
         plane.onPlaneSpawn(100f, 50f, false, null);
         Game.Run(2f);
         Assert.Equal("20", Game.Text("HUD/HudItems/ArmorText"));
@@ -95,7 +89,7 @@ public class EnemyTests
     {
         Game.Stage(4);
         Constants.currentMissionType = Constants.MissionType.PointAtoB;
-        EnemyTankScript tank = Game.Spawner.tankPrefab.Spawn(Ahead(20f));
+        EnemyTankScript tank = Game.Spawner.tankPrefab.Spawn(Game.Ahead(20f));
         tank.onTankSpawn(100f, 15f, false, null);
         tank.setDamage(100f);
         Assert.Equal(1, Constants.kill_count_tank);

@@ -123,6 +123,13 @@ static class Game
         get { return Get<PlayerScript>("Player"); }
     }
 
+    /// <summary>The point the given distance in front of the player, raised by height.</summary>
+    public static Vector3 Ahead(float distance, float height = 0f)
+    {
+        Transform player = Player.transform;
+        return player.position + player.forward * distance + Vector3.up * height;
+    }
+
     public static EnemySpawnManager Spawner
     {
         get { return GameObject.FindGameObjectWithTag("SpawnManager").GetComponent<EnemySpawnManager>(); }
