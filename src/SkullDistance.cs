@@ -69,7 +69,6 @@ public class SkullDistance : MonoBehaviour {
 	void setLeft(){
 	
 		Vector3 v = transform.localPosition;
-		Vector3 s = transform.localScale;
 
 		transform.localPosition = new Vector3 (LEFT_X, v.y, v.z);
 		// A negative X scale mirrors the sprite so it points left.
@@ -81,7 +80,6 @@ public class SkullDistance : MonoBehaviour {
 
 
 		Vector3 v = transform.localPosition;
-		Vector3 s = transform.localScale;
 
 		transform.localPosition = new Vector3 (RIGHT_X, v.y, v.z);
 		transform.localScale	= new Vector3 (1f, 1f, 1f);
