@@ -768,7 +768,6 @@ public class EnemyScript : MonoBehaviour {
 	void setColliderStanding()
 	{		
 		CapsuleCollider collider = (CapsuleCollider)(gameObject.GetComponent<Collider>());
-		Vector3 center = collider.center;
 		collider.center = new Vector3(0, 0.81f, 0);
 	}
 }
