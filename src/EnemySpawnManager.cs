@@ -85,7 +85,7 @@ public class EnemySpawnManager : MonoBehaviour {
         }
         else if (!PreferenceManager.getGameTutorialShowin())
         {
-            LMC.g_enemyUnitsRemaining = 5;
+            LMC.g_enemyUnitsRemaining = AirStrike_Enemies;
         }
         else 
         {
