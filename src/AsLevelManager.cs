@@ -124,7 +124,7 @@ public class AsLevelManager
     /// True once every planned entry has been handed out. In wrapping missions this holds only
     /// until the next call resets the counter.
     /// </summary>
-    public bool isLastShark()
+    public bool isLastEnemy()
     {
         return spawnIdCounter == enemySpawnId.Length;
     }

@@ -92,7 +92,7 @@ public class AsLevelManagerTests
         {
             first.Add(plan.generateEnemyId());
         }
-        Assert.True(plan.isLastShark());
+        Assert.True(plan.isLastEnemy());
         for (int i = 0; i < 4; i++)
         {
             second.Add(plan.generateEnemyId());
