@@ -117,7 +117,7 @@ public class MouseLook : MonoBehaviour
     public GameObject flare;
     public BlurEffect blur;
     EnemyScript enemy;
-    float d = 0;
+    float shotDamage = 0;
     Transform[] firePosition;
     public SpriteRenderer[] jsRend;
 
@@ -349,11 +349,11 @@ public class MouseLook : MonoBehaviour
                 {
                     enemy = hit.transform.GetComponent<EnemyScript>();
                     showFireEffect();
-                    d = obratia_CurrentGun.damage + Constants.BASE_HEADSHOT_DAMAGE;
-                    // Kill shot is only offered when this hit would kill (health below d), and
-                    // never on levels that are a multiple of 5. For example, level 10 gives 10 % 5
-                    // == 0, so normal damage applies.
-                    if (Constants.isKillShot && enemy.health < d && PreferenceManager.getLevelNumber() % 5 != 0)
+                    shotDamage = obratia_CurrentGun.damage + Constants.BASE_HEADSHOT_DAMAGE;
+                    // Kill shot is only offered when this hit would kill (health below
+                    // shotDamage), and never on levels that are a multiple of 5. For example, level
+                    // 10 gives 10 % 5 == 0, so normal damage applies.
+                    if (Constants.isKillShot && enemy.health < shotDamage && PreferenceManager.getLevelNumber() % 5 != 0)
                     {
                         float distance = Vector3.Distance(enemy.gameObject.transform.position, transform.position);
                         // Headshots play the kill shot from beyond 2 units. Body hits need more
@@ -367,11 +367,11 @@ public class MouseLook : MonoBehaviour
                         }
                         else
                         {
-                            enemy.setDamage(d);
+                            enemy.setDamage(shotDamage);
                             // enemy.health is read after setDamage here. The headshot banner
                             // depends on what setDamage leaves in health, not on the value before
                             // the hit.
-                            if (enemy.health < d && enemy.health > 0)
+                            if (enemy.health < shotDamage && enemy.health > 0)
                             {
                                 hud.ShowHeadShot();
                             }
@@ -383,8 +383,8 @@ public class MouseLook : MonoBehaviour
                     }
                     else
                     {
-                        enemy.setDamage(d);
-                        if (enemy.health < d && enemy.health > 0)
+                        enemy.setDamage(shotDamage);
+                        if (enemy.health < shotDamage && enemy.health > 0)
                         {
                             hud.ShowHeadShot();
                         }
@@ -400,8 +400,8 @@ public class MouseLook : MonoBehaviour
                 {
                     enemy = hit.transform.GetComponent<EnemyScript>();
                     showFireEffect();
-                    d = obratia_CurrentGun.damage;
-                    if (Constants.isKillShot && enemy.health < d && PreferenceManager.getLevelNumber() % 5 != 0)
+                    shotDamage = obratia_CurrentGun.damage;
+                    if (Constants.isKillShot && enemy.health < shotDamage && PreferenceManager.getLevelNumber() % 5 != 0)
                     {
                         float distance = Vector3.Distance(enemy.gameObject.transform.position, transform.position);
                         if (distance > 5)
@@ -411,7 +411,7 @@ public class MouseLook : MonoBehaviour
                         }
                         else
                         {
-                            enemy.setDamage(d);
+                            enemy.setDamage(shotDamage);
                             if (!Constants.isKillShot)
                             {
                                 animateBloodSplat(hit.point);
@@ -420,7 +420,7 @@ public class MouseLook : MonoBehaviour
                     }
                     else
                     {
-                        enemy.setDamage(d);
+                        enemy.setDamage(shotDamage);
                         if (!Constants.isKillShot)
                         {
                             animateBloodSplat(hit.point);
@@ -683,8 +683,8 @@ public class MouseLook : MonoBehaviour
             {
                 enemy = hit.transform.GetComponent<EnemyScript>();
                 showFireEffect();
-                d = obratia_CurrentGun.damage + Constants.BASE_HEADSHOT_DAMAGE;
-                if (Constants.isKillShot && enemy.health < d)
+                shotDamage = obratia_CurrentGun.damage + Constants.BASE_HEADSHOT_DAMAGE;
+                if (Constants.isKillShot && enemy.health < shotDamage)
                 {
                     float distance = Vector3.Distance(enemy.gameObject.transform.position, transform.position);
                     if (distance > 4)
@@ -696,14 +696,14 @@ public class MouseLook : MonoBehaviour
                     {
                         enemy.isKilledByHeadShot = true;
                         hud.ShowHeadShot();
-                        enemy.setDamage(d);
+                        enemy.setDamage(shotDamage);
                     }
                 }
                 else
                 {
                     enemy.isKilledByHeadShot = true;
                     hud.ShowHeadShot();
-                    enemy.setDamage(d);
+                    enemy.setDamage(shotDamage);
                     if (!Constants.isKillShot)
                     {
                         animateBloodSplat(hit.point);
@@ -714,8 +714,8 @@ public class MouseLook : MonoBehaviour
             {
                 enemy = hit.transform.GetComponent<EnemyScript>();
                 showFireEffect();
-                d = obratia_CurrentGun.damage;
-                if (Constants.isKillShot && enemy.health < d)
+                shotDamage = obratia_CurrentGun.damage;
+                if (Constants.isKillShot && enemy.health < shotDamage)
                 {
                     float distance = Vector3.Distance(enemy.gameObject.transform.position, transform.position);
                     if (distance > 4)
@@ -725,7 +725,7 @@ public class MouseLook : MonoBehaviour
                     }
                     else
                     {
-                        enemy.setDamage(d);
+                        enemy.setDamage(shotDamage);
                         if (!Constants.isKillShot)
                         {
                             animateBloodSplat(hit.point);
@@ -735,7 +735,7 @@ public class MouseLook : MonoBehaviour
                 }
                 else
                 {
-                    enemy.setDamage(d);
+                    enemy.setDamage(shotDamage);
                     if (!Constants.isKillShot)
                     {
                         animateBloodSplat(hit.point);
@@ -817,14 +817,14 @@ public class MouseLook : MonoBehaviour
 
     /// <summary>
     /// Tween completion callback. Damage is applied only here, after the bullet arrives, using the
-    /// d and hit stored by the firing code, so both must not change between the shot and this call.
-    /// Clearing isKillShot makes later shots take the normal damage path.
+    /// shotDamage and hit stored by the firing code, so both must not change between the shot and
+    /// this call. Clearing isKillShot makes later shots take the normal damage path.
     /// </summary>
     void killShotAnimFinish()
     {
         if (enemy != null)
         {
-            enemy.setDamage(d);
+            enemy.setDamage(shotDamage);
             animateBloodSplat(hit.point);
 
         }
