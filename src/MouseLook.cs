@@ -562,8 +562,8 @@ public class MouseLook : MonoBehaviour
                 {
                     Debug.Log("Null firepos");
                 }
-                FireEffectParticleScript test = PoolHandler.Instance.getFireEffect(firePosition[0].position);
-                test.fire(transform.eulerAngles, fireMaterialId);
+                FireEffectParticleScript fireEffect = PoolHandler.Instance.getFireEffect(firePosition[0].position);
+                fireEffect.fire(transform.eulerAngles, fireMaterialId);
             }
             yield return new WaitForSeconds(0.1f);
         }
