@@ -26,7 +26,6 @@ public class MouseLook : MonoBehaviour
     private int mGrenadeLauncherTotalDelay;
     private FingerGestures.SwipeDirection direction;
     public float rotationX;
-    private float tempX, tempY;
     private Animator Left;
     private Animator Right;
     public GameObject Gun1;
@@ -458,11 +457,8 @@ public class MouseLook : MonoBehaviour
 
         if (axes == RotationAxes.MouseXAndY)
         {
-            tempX = pX;
-            tempY = pY;
-
-            rotationX += tempX;
-            rotationY += tempY;
+            rotationX += pX;
+            rotationY += pY;
             rotationY = Mathf.Clamp (rotationY, minimumY, maximumY);
             if (isTutorial)
             {
