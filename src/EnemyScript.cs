@@ -33,7 +33,7 @@ public class EnemyScript : MonoBehaviour {
     private PlayerScript playerScript;
     private bool isFiring, isAlive;
     private Transform targetTransform;
-    private UnityEngine.NavMeshAgent self;
+    private UnityEngine.NavMeshAgent agent;
     private float distance;
     public float fireRate, fireDamage, startDelay;
     private RaycastHit hit;
@@ -154,9 +154,9 @@ public class EnemyScript : MonoBehaviour {
 		
 		// Agent and player lookups run only on the first spawn of this pooled object and are
 		// cached afterwards.
-		if (self==null)
+		if (agent==null)
         {
-            self = gameObject.GetComponent<UnityEngine.NavMeshAgent>();
+            agent = gameObject.GetComponent<UnityEngine.NavMeshAgent>();
 
 			// In PointAtoB missions no player target is cached, so the chase routines below skip
 			// their target!=null branch. The player script is cached in every mission.
@@ -177,19 +177,19 @@ public class EnemyScript : MonoBehaviour {
             }
         }
 		
-		if(self!=null) 
+		if(agent!=null) 
 		{			
 			// The agent speed is captured only once, so a speed changed by rage is put back to the
 			// prefab value on the next spawn.
 			if(!isBaseSpeedSet)
 			{
-				baseSpeed = self.speed;
+				baseSpeed = agent.speed;
 				isBaseSpeedSet = true;
 			}
-			self.speed = baseSpeed;				
-			self.enabled = true;
+			agent.speed = baseSpeed;				
+			agent.enabled = true;
 
-			self.stoppingDistance = stopDistance;
+			agent.stoppingDistance = stopDistance;
 			StartCoroutine("moveToTargetNavMesh");
 		}
 		else if (isPlane)
@@ -264,10 +264,10 @@ public class EnemyScript : MonoBehaviour {
 						{
 							if(isHit)
 							{
-								self.Stop(true);
+								agent.Stop(true);
 							}
 							else
-                            	self.SetDestination(targetTransform.position);
+                            	agent.SetDestination(targetTransform.position);
 						}
                     }
                     else if (!isFiring)
@@ -386,7 +386,7 @@ public class EnemyScript : MonoBehaviour {
 
     void stopFiring()
     {
-        if (self != null)
+        if (agent != null)
         {
         }
         isFiring = false;
@@ -397,9 +397,9 @@ public class EnemyScript : MonoBehaviour {
     {		
 		// Firing always happens standing, so the collider is restored even for a crawler.
 		setColliderStanding();
-        if (self != null)
+        if (agent != null)
         {
-            self.Stop();
+            agent.Stop();
         }
         isFiring = true;
 		isCrawling = false;
@@ -500,8 +500,8 @@ public class EnemyScript : MonoBehaviour {
 					StopCoroutine("hitOverRoutine");
 					isAngry = true;
 					anim.playAnimation(ZombieAnimationHandler.AnimState.Running);
-					if(self!=null)
-						self.speed = ANGRY_SPEED;
+					if(agent!=null)
+						agent.speed = ANGRY_SPEED;
 				}
 			}
 			
@@ -545,8 +545,8 @@ public class EnemyScript : MonoBehaviour {
 			
 			stopMovement();
 			
-			if(self!=null)
-				self.enabled = false;
+			if(agent!=null)
+				agent.enabled = false;
 #endregion
 
 			#region Kill_Shot
@@ -583,7 +583,7 @@ public class EnemyScript : MonoBehaviour {
 	
 	void stopMovement()
 	{
-		if(self != null)
+		if(agent != null)
 		{
             StopCoroutine("moveToTargetNavMesh");
 		}
@@ -711,7 +711,7 @@ public class EnemyScript : MonoBehaviour {
         while (!playerScript.isPlayerDead() && isAlive && !Constants.hasGameplayStopped)
         {
             yield return new WaitForEndOfFrame();
-            self.destination = targetTransform.position;
+            agent.destination = targetTransform.position;
             // Distance is measured before the move, so arrival is detected one frame late.
             if (distance <= EXIT_DISTANCE_OFFSET)
             {
@@ -720,7 +720,7 @@ public class EnemyScript : MonoBehaviour {
             distance = Vector3.Distance(transform.position, targetTransform.position);
             yield return Methods._sync(this);
         }
-        self.Stop();
+        agent.Stop();
     }
 
     private IEnumerator PABmoveToTargetSimple()
