@@ -34,7 +34,7 @@ public class PlayerScript : MonoBehaviour
 	private float offsetForShake = -1;
     public Transform movTransform;
 	private Vector3 startLocalPos;
-    private NavMeshAgent self;
+    private NavMeshAgent agent;
     private bool isShieldEnabled = false;
 
     public GameObject BloodSplat,TotalUnitsDialogue;
@@ -63,7 +63,7 @@ public class PlayerScript : MonoBehaviour
     void Start()
     {
 
-        self = GetComponent<NavMeshAgent>();
+        agent = GetComponent<NavMeshAgent>();
     }
 
     /// <summary>
@@ -312,13 +312,13 @@ public class PlayerScript : MonoBehaviour
         {
             // The agent is left disabled after the position is written, so it does not move the
             // transform that Update shifts.
-            self.enabled = true;
+            agent.enabled = true;
             yield return new WaitForSeconds(0.1f);
-            self.enabled = false;
+            agent.enabled = false;
             yield return new WaitForSeconds(0.1f);
-            self.enabled = true;
+            agent.enabled = true;
             transform.position = targetTransform.position;
-            self.enabled = false;
+            agent.enabled = false;
             transform.eulerAngles = targetTransform.eulerAngles;
             controlScript.transform.localEulerAngles = Vector3.zero;
             controlScript.GunParent.transform.localEulerAngles = Vector3.zero;
