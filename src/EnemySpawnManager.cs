@@ -430,12 +430,12 @@ public class EnemySpawnManager : MonoBehaviour {
     {
         // Round-robin over the list, which was shuffled once in saveSpawnPoints, so every point is
         // used before any repeats.
-        return spawnPointList[spc++%spawnPointList.Count].transform.position;
+        return spawnPointList[spawnPointCounter++%spawnPointList.Count].transform.position;
     }
 
     private Vector3 getFixedTankSpawnPoint()
     {
-        return tankSpawnPointList[tpc++ % tankSpawnPointList.Count].transform.position;
+        return tankSpawnPointList[tankSpawnPointCounter++ % tankSpawnPointList.Count].transform.position;
     }
 
     private Vector3 getFixedCopterSpawnPoint()
@@ -451,7 +451,7 @@ public class EnemySpawnManager : MonoBehaviour {
 
     int tankSign = 1;
 
-    int spc, tpc;
+    int spawnPointCounter, tankSpawnPointCounter;
 
     /// <summary>
     /// Picks a random point on the edge of a 100×100 square centred on the origin, at ground height
