@@ -355,11 +355,11 @@ public class PlayerScript : MonoBehaviour
             HUDItems.SetActive(false);
             // Fire control is cut 1 s after the HUD hides, while the guns tilt to 45 degrees over
             // 2 s.
-            Invoke("dFire",1f);
+            Invoke("disableFire",1f);
             LeanTween.rotateX(guns, 45, 2);
         }
 
-    void dFire()
+    void disableFire()
     {
         controlScript.disableFireControl();
     }
