@@ -22,11 +22,11 @@ public class SkullDistance : MonoBehaviour {
 		enemyRenderer = er;
 		// Starts hidden; the coroutine shows it each frame the enemy renderer is not visible.
 		transform.localScale = Vector3.zero;
-		StartCoroutine ("skillRoutine");
+		StartCoroutine ("skullRoutine");
 
 	}
 
-	IEnumerator skillRoutine(){
+	IEnumerator skullRoutine(){
 
 		// Runs until this object stops it. A destroyed enemy makes the renderer access throw.
 		while (true) {
