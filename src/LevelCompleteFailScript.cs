@@ -226,8 +226,7 @@ public class LevelCompleteFailScript : MonoBehaviour
 		if(Constants.isLevelUp)
 		{
             levelUpScreen.SetActive(true);
-			int xp = PreferenceManager.getXpLevel();
-			txtLevelCount.text = xp.ToString();
+			txtLevelCount.text = PreferenceManager.getXpLevel().ToString();
             // This is an assignment, not an append, so the event trail starts again from
             // ":LevelUp".
             Constants.eventRegistrationString = ":LevelUp";
