@@ -207,8 +207,7 @@ public class AdManager
         {
             for (int i=0; i<InAppHandler.CoinsQuantityArray.Length; i++)
             {
-                int a = InAppHandler.CoinsQuantityArray[i];
-                if (a >= pNeeded)
+                if (InAppHandler.CoinsQuantityArray[i] >= pNeeded)
                 {
                     ind = i;
                     break;
@@ -233,8 +232,7 @@ public class AdManager
         {
             for (int i = 0; i < InAppHandler.CashQuantityArray.Length; i++)
             {
-                int a = InAppHandler.CashQuantityArray[i];
-                if (a >= pNeeded)
+                if (InAppHandler.CashQuantityArray[i] >= pNeeded)
                 {
                     ind = i;
                     break;
