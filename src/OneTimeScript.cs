@@ -77,8 +77,8 @@ public class OneTimeScript : MonoBehaviour
 			CoinBuyPanel.SetActive (true);
 			// The coin shortfall is passed so the closest coin pack can be offered. It is always
 			// above zero here.
-			int startingindex = discountPrice - PreferenceManager.getPlayerCoins ();
-			AdManager.showClosestOffer (true, startingindex);
+			int coinShortfall = discountPrice - PreferenceManager.getPlayerCoins ();
+			AdManager.showClosestOffer (true, coinShortfall);
 		}
 	}
 
